@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using DevExpress.Skins;
-using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 
 namespace Torvoza.Plugin
