@@ -115,6 +115,7 @@ namespace Torvoza.Eip
                 DataRow dr = dtSet.NewRow();
                 dr["PostFlowModeID"] = 0;
                 dtSet.Rows.Add(dr);
+                dr.AcceptChanges();
             }
 
             this.cbxOption.DataBindings.Clear();
@@ -223,10 +224,9 @@ namespace Torvoza.Eip
         private void ToolbarSave_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             gvSetting.PostEditor();
-            dsMain.AcceptChanges();
 
             //检查是否有工号为空的行
-            foreach (DataRow dr in dsMain.Tables["PostFlowUser"].Rows)
+            foreach (DataRow dr in dsMain.Tables["PostFlowUser"].Select())
             {
                 if (ConvertService.ConvertToString(dr["UserNo"]).Trim() == string.Empty)
                 {
@@ -235,10 +235,11 @@ namespace Torvoza.Eip
                 }
             }
 
-            if (dsMain.Tables["PostFlowUser"].Rows.Count >= 1)
+            if (dsMain.Tables["PostFlowUser"].Select().Length >= 1)
             {
                 //保存数据
                 MultiplePost.ProcessSettingSave(dsMain, treeView1.SelectedNode.Name);
+                dsMain.AcceptChanges();
                 BusinessCommon.ShowMessage("保存成功", "");
                 //恢复控件状态
                 CurrentEditStatus = EditStatus.Cancel;

@@ -1,8 +1,10 @@
 // Stand-in for the DevExpress WinForms bars (DevExpress.XtraBars), which no package registry here serves:
 // only the members that the project calls; a bar is a ToolStrip and its items are ToolStrip buttons.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -46,15 +48,23 @@ namespace DevExpress.XtraBars
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            WriteBindings(Owner?.FindForm());
+            List<Binding> bindings = new List<Binding>();
+            CollectBindings(Owner?.FindForm(), bindings);
+            // Written within an open edit of their rows, or Mono reloads the editors not yet written from the row.
+            foreach (Binding binding in bindings)
+            {
+                if (binding.BindingManagerBase?.Position >= 0) (binding.BindingManagerBase.Current as IEditableObject)?.BeginEdit();
+                binding.WriteValue();
+            }
+            foreach (Binding binding in bindings) binding.BindingManagerBase?.EndCurrentEdit();
             ItemClick?.Invoke(this, new ItemClickEventArgs(this));
         }
 
-        static void WriteBindings(Control control)
+        static void CollectBindings(Control control, List<Binding> bindings)
         {
             if (control == null) return;
-            foreach (Binding binding in control.DataBindings) binding.WriteValue();
-            foreach (Control child in control.Controls) WriteBindings(child);
+            bindings.AddRange(control.DataBindings.Cast<Binding>());
+            foreach (Control child in control.Controls) CollectBindings(child, bindings);
         }
     }
 

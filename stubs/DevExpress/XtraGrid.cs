@@ -112,7 +112,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int FocusedRowHandle
         {
-            get => GridControl.CurrentCellAddress.Y;
+            get => GridControl.CurrentCell?.RowIndex ?? -1;
             set => GridControl.CurrentCell = GridControl[Math.Max(GridControl.CurrentCellAddress.X, 0), value];
         }
 

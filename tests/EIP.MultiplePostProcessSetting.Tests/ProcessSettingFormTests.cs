@@ -235,6 +235,30 @@ namespace EIP.MultiplePostProcessSetting.Tests
             Assert.True(Tree.Enabled);
             Assert.Equal(new[] { "1 U002 李四", "2 U001 张三" }, Rows());
             Assert.Equal(new[] { "1 U002", "2 U001" }, Stored("wout"));
+
+            // A refused save keeps the edits undoable: a blank user number, then no approver left.
+            Click(Eidt);
+            Key(Keys.Control | Keys.Delete, Yes);
+            Key(Keys.Down);
+            Click(Save);
+            Key(Keys.Control | Keys.Delete, Yes);
+            Key(Keys.Control | Keys.Delete, Yes);
+            Click(Save);
+            Assert.Contains("用户编号不能为空！", dialogs[3]);
+            Assert.Contains("审核人信息不能为空！", dialogs[6]);
+            Click(ToolbarItems.Cancel, Yes);
+            Assert.Equal(new[] { "1 U002 李四", "2 U001 张三" }, Rows());
+            Assert.Equal(new[] { "1 U002", "2 U001" }, Stored("wout"));
+
+            // The default mode of a module without settings outlives a cancel.
+            Select("wpurchase");
+            Click(Eidt);
+            Click(ToolbarItems.Cancel, Yes);
+            Click(Eidt);
+            Pick(0, "U003");
+            Mode.SelectedIndex = 1;
+            Click(Save);
+            Assert.Equal("1", Sql("SELECT \"PostFlowModeID\" FROM \"PostFlowSet\" WHERE \"ModuleID\"='wpurchase'").Rows[0][0].ToString());
         });
 
         [Fact]
