@@ -75,7 +75,7 @@ namespace Torvoza.Eip
 
             //注册事件
             _BarManager.GetBarItem(ToolbarItems.Eidt).Caption = LanguageManager.GetLanguage(string.Empty, "Eidt", "编辑(&E)");
-            _BarManager.GetBarItem(ToolbarItems.Eidt).ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ToolbarNew_Click);
+            _BarManager.GetBarItem(ToolbarItems.Eidt).ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ToolbarEdit_Click);
 
             _BarManager.GetBarItem(ToolbarItems.Save).ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(ToolbarSave_Click);
 
@@ -181,7 +181,7 @@ namespace Torvoza.Eip
 
         #region Private Event
         //新加一行数据
-        void ToolbarNew_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        void ToolbarEdit_Click(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             CurrentEditStatus = FormBill.EditStatus.New;
             SetControlStatus(CurrentEditStatus);
