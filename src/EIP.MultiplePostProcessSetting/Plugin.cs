@@ -19,11 +19,9 @@ namespace Torvoza.Plugin
 
         }
 
-        private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            string strCaption = "Error";
-
-            Torvoza.Controls.ExceptionHelper.ShowMessage(e.Exception.Message, strCaption, e.Exception.ToString());
+            Torvoza.Controls.ExceptionHelper.ShowMessage(e.Exception.Message, "Error", e.Exception.ToString());
         }
     }
 }
